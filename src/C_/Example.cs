@@ -301,6 +301,7 @@ namespace com.obsaria.cai.tedkit2
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("Unable to send authentication init, test aborted. Error code {0:x4}", baseData.StatusCode);
+                    return 1;
                 }
                 int ide = (baseData.RxBuf1[0] << 24 | baseData.RxBuf1[1] << 16 | baseData.RxBuf1[2] << 8 | baseData.RxBuf1[3]);
                 Console.WriteLine("transponder IDE: {0:x8}", ide);
@@ -321,6 +322,7 @@ namespace com.obsaria.cai.tedkit2
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("Unable to send authentication start, test aborted. Error code {0:x4}", baseData.StatusCode);
+                    return 1;
                 }
                 Console.WriteLine("transponder password: {0:x6}", ((baseData.RxBuf1[0] << 24 | baseData.RxBuf1[1] << 16 | baseData.RxBuf1[2] << 8 | baseData.RxBuf1[3]) & 0xffffff));
                 Console.WriteLine("authentication successful\n");
@@ -338,6 +340,7 @@ namespace com.obsaria.cai.tedkit2
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("Unable to select memory segement #1, test aborted. Error code {0:x4}", baseData.StatusCode);
+                    return 1;
                 }
                 baseData.TxBuf1[0] = 0; //block nr 0
                 baseData.Function = 16;
@@ -351,6 +354,7 @@ namespace com.obsaria.cai.tedkit2
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("Unable to select memory block #0, test aborted.Error code  {0:x4}", baseData.StatusCode);
+                    return 1;
                 }
                 for (byte page = 0; page < 8; page++)
                 {
@@ -366,6 +370,7 @@ namespace com.obsaria.cai.tedkit2
                     if (baseData.StatusCode != 0)
                     {
                         Console.WriteLine("Unable to read page {0} of block #0 of segment #1,test aborted. Error code {1:x4}", page, baseData.StatusCode);
+                        return 1;
                     }
                     Console.WriteLine("page {0} := {1:x8}", page, (baseData.RxBuf1[0] << 24 | baseData.RxBuf1[1] << 16 | baseData.RxBuf1[2] << 8 | baseData.RxBuf1[3]));
                 }

@@ -8,11 +8,12 @@ namespace TeDKit2.Tests
         public const string Devices =
             "device 1 8 1234567 17 FOREIGN1 Other USB device\n" +
             "device 1 8 403BA18 4386 OB000123 PHTESTKIT2 A\n";
-        public const string Kit = Devices +
-            "firmware 2 3 14\n" +
-            "status 5120 4096 154 16000000\n" +
+        public const string Transponder =
             "page 0 1E9C4A37\npage 1 4D494B52\npage 2 00000000\npage 3 06AA4854\n" +
             "page 4 00000000\npage 5 12345678\npage 6 CAFEBABE\npage 7 0000FF01\n";
+        public const string Kit = Devices +
+            "firmware 2 3 14\n" +
+            "status 5120 4096 154 16000000\n" + Transponder;
 
         public ProgramRun Run { get; } = new ProgramRun(Kit);
     }
@@ -95,13 +96,15 @@ namespace TeDKit2.Tests
             Assert.Contains(message, run.Output);
         }
 
-        [Fact]
-        public void WrongReaderPasswordFailsAuthenticationAndPageReads()
+        [Theory]
+        [InlineData(SampleKit.Transponder, "", "Unable to send authentication init, test aborted. Error code b001")]
+        [InlineData("page 1 4D494B52", "page 1 4D494B53", "Unable to send authentication start, test aborted. Error code b001")]
+        [InlineData("page 5 12345678\n", "", "Unable to read page 5 of block #0 of segment #1,test aborted. Error code b001")]
+        public void AbortsTheTestWhenTheTransponderFails(string kitLine, string replacement, string message)
         {
-            var run = new ProgramRun(SampleKit.Kit.Replace("page 1 4D494B52", "page 1 4D494B53"));
-            Assert.Contains("Unable to send authentication start, test aborted. Error code b001", run.Output);
-            Assert.Contains("Unable to select memory segement #1, test aborted. Error code b001", run.Output);
-            Assert.Contains("Unable to read page 7 of block #0 of segment #1,test aborted. Error code b001", run.Output);
+            var run = new ProgramRun(SampleKit.Kit.Replace(kitLine, replacement));
+            Assert.EndsWith(message + "\n", run.Output);
+            Assert.Equal(1, run.ExitCode);
         }
 
         [Fact]
