@@ -30,9 +30,9 @@ namespace elroLor
                 LocId = 0;
                 EESize = 0;
 
-                Array.Clear(SerialNumber, 0, 64);
-                Array.Clear(EEData, 0, 64);
-                Array.Clear(Description, 0, 64);
+                Array.Clear(SerialNumber, 0, BufferSize.PHTEDKITIO_BUFSIZE);
+                Array.Clear(EEData, 0, BufferSize.PHTEDKITIO_BUFSIZE);
+                Array.Clear(Description, 0, BufferSize.PHTEDKITIO_BUFSIZE);
                 FileInfo = "";
             }
 
@@ -93,13 +93,13 @@ namespace elroLor
                 RxTime1 = 0;
                 RxTime2 = 0;
                 RxTime3 = 0;
-                Array.Clear(TxBuf1, 0, 512);
-                Array.Clear(TxBuf2, 0, 512);
-                Array.Clear(TxBuf3, 0, 512);
-                Array.Clear(RxBuf1, 0, 512);
-                Array.Clear(RxBuf2, 0, 512);
-                Array.Clear(RxBuf3, 0, 512);
-                Array.Clear(TraceBuf, 0, 4096);
+                Array.Clear(TxBuf1, 0, BufferSize.PHTEDKITBASE_BUFSIZE);
+                Array.Clear(TxBuf2, 0, BufferSize.PHTEDKITBASE_BUFSIZE);
+                Array.Clear(TxBuf3, 0, BufferSize.PHTEDKITBASE_BUFSIZE);
+                Array.Clear(RxBuf1, 0, BufferSize.PHTEDKITBASE_BUFSIZE);
+                Array.Clear(RxBuf2, 0, BufferSize.PHTEDKITBASE_BUFSIZE);
+                Array.Clear(RxBuf3, 0, BufferSize.PHTEDKITBASE_BUFSIZE);
+                Array.Clear(TraceBuf, 0, BufferSize.PHTEDKITTRACE_BUFSIZE);
             }
 
             public ushort Device = 0;                                   //Device type to be used e.g. read/write base station
