@@ -27,8 +27,8 @@ namespace com.obsaria.cai.tedkit2
                 tedKit2 = new API();
 
                 API.IOData data = new API.IOData();
-                data.Function = 0;
-                tedKit2.Run(1024, data);
+                data.Function = API.Function.PHTEDKITIOFKT_GET_DEVICE_NUMBER;
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_IO, data);
                 if (!evalStatus(data.StatusCode))
                 {
                     Console.WriteLine("Unable to retreive connected devices.");
@@ -44,11 +44,11 @@ namespace com.obsaria.cai.tedkit2
 
                 ushort port = 0;
                 Boolean deviceIsPresent = false;
-                data.Function = 1;
+                data.Function = API.Function.PHTEDKITIOFKT_GET_DEVICE_INFODETAIL;
                 for (ushort i = 0; i < data.DeviceNum; i++)
                 {
                     data.Port = i;
-                    tedKit2.Run(1024, data);
+                    tedKit2.Run(API.Layer.PHTEDKITCOMPID_IO, data);
                     if (evalStatus(data.StatusCode))
                     {
                         Console.WriteLine("No           : {0}", i);
@@ -58,7 +58,7 @@ namespace com.obsaria.cai.tedkit2
                         Console.WriteLine("LocID        : {0}", data.LocId);
                         Console.WriteLine("SerialNumber : {0}", API.toString(data.SerialNumber));
                         Console.WriteLine("Description  : {0}", API.toString(data.Description));
-                        if ((data.ID == 67353112u) && !deviceIsPresent)
+                        if ((data.ID == API.PHTEDKITUSB_VIDPID) && !deviceIsPresent)
                         {
                             deviceIsPresent = true;
                             port = i;
@@ -81,9 +81,9 @@ namespace com.obsaria.cai.tedkit2
 
                 Console.WriteLine("Open");
                 data.Port = port;
-                data.Function = 2;
-                data.OpenMode = 0;
-                tedKit2.Run(1024, data);
+                data.Function = API.Function.PHTEDKITIOFKT_OPEN;
+                data.OpenMode = API.PHTEDKITIOFKT_NORMAL_OPERATION;
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_IO, data);
                 if (!evalStatus(data.StatusCode))
                 {
                     Console.WriteLine("Unable to open device #{0}", port);
@@ -95,7 +95,7 @@ namespace com.obsaria.cai.tedkit2
                 Console.WriteLine();
                 Console.WriteLine("GetFWVersion");
                 baseData.Function = 0;
-                tedKit2.Run(768, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_BASEAPI, baseData);
                 if (evalStatus(baseData.StatusCode))
                 {
                     Console.WriteLine("Firmware Code    : {0}", baseData.RxData1);
@@ -107,7 +107,7 @@ namespace com.obsaria.cai.tedkit2
                 Console.WriteLine();
                 Console.WriteLine(" get device status");
                 baseData.Function = 2;
-                tedKit2.Run(768, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_BASEAPI, baseData);
                 if (!evalStatus(baseData.StatusCode))
                 {
                     Console.WriteLine("Failure code: {0}", baseData.StatusCode);
@@ -142,7 +142,7 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxBuf1[10] = 0x00;
                 baseData.TxBuf1[11] = 0x00;
                 baseData.TxBuf1[12] = 0x00;
-                tedKit2.Run(512, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_EXTAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("failure code:  {0}", baseData.StatusCode);
@@ -180,7 +180,7 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxBuf1[13] = Convert.ToByte((Convert.ToUInt32(288 / clockPeriod) >> 16) & 0xFF);
                 baseData.TxBuf1[14] = Convert.ToByte((Convert.ToUInt32(288 / clockPeriod) >> 8) & 0xFF);
                 baseData.TxBuf1[15] = Convert.ToByte(Convert.ToUInt32(288 / clockPeriod) & 0xFF);
-                tedKit2.Run(768, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_BASEAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("failure code:  {0}", baseData.StatusCode);
@@ -209,7 +209,7 @@ namespace com.obsaria.cai.tedkit2
                 }
                 baseData.TxBuf2[0] = 85; // 0x55
                 baseData.TxBuf2[1] = 64; // 0x40
-                tedKit2.Run(768, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_BASEAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("failure code:  {0}", baseData.StatusCode);
@@ -247,7 +247,7 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxBuf1[13] = Convert.ToByte((Convert.ToUInt32(288 / clockPeriod) >> 16) & 0xFF);
                 baseData.TxBuf1[14] = Convert.ToByte((Convert.ToUInt32(288 / clockPeriod) >> 8) & 0xFF);
                 baseData.TxBuf1[15] = Convert.ToByte(Convert.ToUInt32(288 / clockPeriod) & 0xFF);
-                tedKit2.Run(768, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_BASEAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("failure code:  {0}", baseData.StatusCode);
@@ -276,7 +276,7 @@ namespace com.obsaria.cai.tedkit2
                 }
                 baseData.TxBuf2[0] = 85; // 0x55
                 baseData.TxBuf2[1] = 64; // 0x40
-                tedKit2.Run(768, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_BASEAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("failure code:  {0}", baseData.StatusCode);
@@ -297,7 +297,7 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData5 = 2;
-                tedKit2.Run(512, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_EXTAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("Unable to send authentication init, test aborted. Error code {0:x4}", baseData.StatusCode);
@@ -318,7 +318,7 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData5 = 2;
-                tedKit2.Run(512, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_EXTAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("Unable to send authentication start, test aborted. Error code {0:x4}", baseData.StatusCode);
@@ -336,7 +336,7 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData5 = 2;
-                tedKit2.Run(512, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_EXTAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("Unable to select memory segement #1, test aborted. Error code {0:x4}", baseData.StatusCode);
@@ -350,7 +350,7 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData5 = 2;
-                tedKit2.Run(512, baseData);
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_EXTAPI, baseData);
                 if (baseData.StatusCode != 0)
                 {
                     Console.WriteLine("Unable to select memory block #0, test aborted.Error code  {0:x4}", baseData.StatusCode);
@@ -366,7 +366,7 @@ namespace com.obsaria.cai.tedkit2
                     baseData.TxData1 = 0;
                     baseData.TxData2 = 0;
                     baseData.TxData5 = 2;
-                    tedKit2.Run(512, baseData);
+                    tedKit2.Run(API.Layer.PHTEDKITCOMPID_EXTAPI, baseData);
                     if (baseData.StatusCode != 0)
                     {
                         Console.WriteLine("Unable to read page {0} of block #0 of segment #1,test aborted. Error code {1:x4}", page, baseData.StatusCode);
@@ -377,8 +377,8 @@ namespace com.obsaria.cai.tedkit2
 
                 Console.WriteLine();
                 Console.WriteLine("Closing device #{0}.", port);
-                data.Function = 3;
-                tedKit2.Run(1024, data);
+                data.Function = API.Function.PHTEDKITIOFKT_CLOSE;
+                tedKit2.Run(API.Layer.PHTEDKITCOMPID_IO, data);
                 if (!evalStatus(data.StatusCode))
                 {
                     Console.WriteLine("Unable to close device #{0}.", port);
