@@ -94,7 +94,7 @@ namespace com.obsaria.cai.tedkit2
 
                 Console.WriteLine();
                 Console.WriteLine("GetFWVersion");
-                baseData.Function = 0;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_GETFWVERSION;
                 tedKit2.Run(API.Layer.PHTEDKITCOMPID_BASEAPI, baseData);
                 if (evalStatus(baseData.StatusCode))
                 {
@@ -106,7 +106,7 @@ namespace com.obsaria.cai.tedkit2
 
                 Console.WriteLine();
                 Console.WriteLine(" get device status");
-                baseData.Function = 2;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_GETDEVICESTATUS;
                 tedKit2.Run(API.Layer.PHTEDKITCOMPID_BASEAPI, baseData);
                 if (!evalStatus(baseData.StatusCode))
                 {
@@ -124,8 +124,8 @@ namespace com.obsaria.cai.tedkit2
 
                 Console.WriteLine();
                 Console.WriteLine("config the ABIC1 XBoard");
-                baseData.Function = 10;
-                baseData.Device = 0;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_SETXBOARDCONFIG;
+                baseData.Device = API.BaseStation.PHTEDKITEXTAPIDEVICE_ABIC1;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData3 = 13;
@@ -153,7 +153,7 @@ namespace com.obsaria.cai.tedkit2
                 }
                 Console.WriteLine();
                 Console.WriteLine("Configuring the Data Transmission");
-                baseData.Function = 12;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_SETTRANSMISSIONPARAMS;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData3 = 0;
@@ -191,7 +191,7 @@ namespace com.obsaria.cai.tedkit2
                 }
                 Console.WriteLine();
                 Console.WriteLine("Configuring the Data Reception");
-                baseData.Function = 14;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_SETRECEPTIONPARAMS;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 1;
                 baseData.TxTime1 = Convert.ToUInt32(1330 / clockPeriod);
@@ -220,7 +220,7 @@ namespace com.obsaria.cai.tedkit2
                 }
                 Console.WriteLine();
                 Console.WriteLine("Configuring the Data Transmission");
-                baseData.Function = 12;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_SETTRANSMISSIONPARAMS;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData3 = 0;
@@ -258,7 +258,7 @@ namespace com.obsaria.cai.tedkit2
                 }
                 Console.WriteLine();
                 Console.WriteLine("Configuring the Data Reception");
-                baseData.Function = 14;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_SETRECEPTIONPARAMS;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 1;
                 baseData.TxTime1 = Convert.ToUInt32(1330 / clockPeriod);
@@ -290,10 +290,10 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxBuf1[0] = 0;
                 baseData.TxTime1 = 240000;
                 baseData.TxTime2 = 240000;
-                baseData.Function = 16;
-                baseData.Device = 3;
-                baseData.State = 0;
-                baseData.Command = 24;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_TRANSMITRECEIVE;
+                baseData.Device = API.Transponder.PHTEDKITEXTAPIDEVICE_HITAG2;
+                baseData.State = API.State.PHTEDKITHITAG2STATE_WAIT;
+                baseData.Command = API.Command.PHTEDKITHITAG2CMD_STARTAUTH;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData5 = 2;
@@ -311,10 +311,10 @@ namespace com.obsaria.cai.tedkit2
                 baseData.TxBuf1[2] = Convert.ToByte('I');
                 baseData.TxBuf1[3] = Convert.ToByte('K');
                 baseData.TxBuf1[4] = Convert.ToByte('R');
-                baseData.Function = 16;
-                baseData.Device = 3;
-                baseData.State = 0;
-                baseData.Command = 24;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_TRANSMITRECEIVE;
+                baseData.Device = API.Transponder.PHTEDKITEXTAPIDEVICE_HITAG2;
+                baseData.State = API.State.PHTEDKITHITAG2STATE_WAIT;
+                baseData.Command = API.Command.PHTEDKITHITAG2CMD_STARTAUTH;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData5 = 2;
@@ -329,10 +329,10 @@ namespace com.obsaria.cai.tedkit2
 
                 Console.WriteLine("Reading transponder's memory pages 0...7 of block 0 of segment 1");
                 baseData.TxBuf1[0] = 1; //segment nr 1
-                baseData.Function = 16;
-                baseData.Device = 3;
-                baseData.State = 1;
-                baseData.Command = 0;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_TRANSMITRECEIVE;
+                baseData.Device = API.Transponder.PHTEDKITEXTAPIDEVICE_HITAG2;
+                baseData.State = API.State.PHTEDKITHITAG2STATE_AUTHORIZED;
+                baseData.Command = API.Command.PHTEDKITHITAG2CMD_XMA;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData5 = 2;
@@ -343,10 +343,10 @@ namespace com.obsaria.cai.tedkit2
                     return 1;
                 }
                 baseData.TxBuf1[0] = 0; //block nr 0
-                baseData.Function = 16;
-                baseData.Device = 3;
-                baseData.State = 2;
-                baseData.Command = 8;
+                baseData.Function = API.Function.PHTEDKITBASEAPIFKT_TRANSMITRECEIVE;
+                baseData.Device = API.Transponder.PHTEDKITEXTAPIDEVICE_HITAG2;
+                baseData.State = API.State.PHTEDKITHITAG2STATE_XMA;
+                baseData.Command = API.Command.PHTEDKITHITAG2CMD_SELBLOCK;
                 baseData.TxData1 = 0;
                 baseData.TxData2 = 0;
                 baseData.TxData5 = 2;
@@ -359,10 +359,10 @@ namespace com.obsaria.cai.tedkit2
                 for (byte page = 0; page < 8; page++)
                 {
                     baseData.TxBuf1[0] = page;
-                    baseData.Function = 16;
-                    baseData.Device = 3;
-                    baseData.State = 2;
-                    baseData.Command = 24;
+                    baseData.Function = API.Function.PHTEDKITBASEAPIFKT_TRANSMITRECEIVE;
+                    baseData.Device = API.Transponder.PHTEDKITEXTAPIDEVICE_HITAG2;
+                    baseData.State = API.State.PHTEDKITHITAG2STATE_XMA;
+                    baseData.Command = API.Command.PHTEDKITHITAG2CMD_READPAGE;
                     baseData.TxData1 = 0;
                     baseData.TxData2 = 0;
                     baseData.TxData5 = 2;
